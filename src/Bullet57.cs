@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This type adds no behaviour of its own.
+/// </summary>
+public class Bullet57 : DirectionalProjectileBase
+{
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// This component adds no behaviour.
+/// </summary>
+public class BulletholeInstance : MonoBehaviour {
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Layers : MonoBehaviour {
+
+    public Texture2D[] OriginalLayerTextures;
+    /// <summary>
+    /// Paired by index with OriginalLayerTextures.
+    /// </summary>
+    public SpriteRenderer[] LayerSpriteRenderers;
+}

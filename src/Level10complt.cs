@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Level10complt : MonoBehaviour
+{
+	void Start () 
+    {
+	
+	}
+	
+	void Update () 
+    {
+	
+	}
+}

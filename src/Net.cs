@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This type adds no behaviour of its own.
+/// </summary>
+public class Net : Spider  
+{  
+}

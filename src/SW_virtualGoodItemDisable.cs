@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class SW_virtualGoodItemDisable : MonoBehaviour {
+
+	[SerializeField]
+	private SW_virtualgoodItem goodItem;
+
+	[SerializeField]
+	private Sprite Empty;
+
+	private BoxCollider collider;
+
+	private UISprite image;
+
+	void Start()
+	{
+		image = GetComponent<UISprite>();
+		collider = GetComponent<BoxCollider>();
+	}
+	
+	void Update()
+	{
+		if(SW_Virtualgoods.getGoodsBalance(goodItem.getvirtualgood()) <= 0)
+		{
+			image.spriteName = "EmptySlot";
+			goodItem.GoodBalance.gameObject.SetActive(false);
+			collider.enabled = false;
+		}
+		else
+		{
+			image.color = new Color(1,1,1,1);
+			collider.enabled = true;
+		}
+	}
+
+
+}
