@@ -152,7 +152,7 @@ public class FacebookManager : MonoBehaviour{
 		}
 	}
 
-	public void Initialise(System.Action onInitComplete){
+	public void Initialise(System.Action onInitComplete = null){
 		OnInitCompleteEvent = onInitComplete;
 		CallFBInit();
 	}

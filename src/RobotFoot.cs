@@ -45,7 +45,7 @@ public class RobotFoot : GeneratableObject
 
         SoundManager.Instance.PlaySound(Enums.Sound.Act_RobotFoot);
 
-        transform.Shake(this, numberOfShakes: 10, shakeDuration: 0.01f, amount: 50, speed: 1.1f, onComplete: () =>
+        transform.Shake(this, numberOfShakes: 10, shakeForce: 0.01f, shakeSpeed: 50, decay: 1.1f, onComplete: () =>
         {
             _rigidBody2D.drag = 0;
             _rigidBody2D.gravityScale = -originalGravityScale;

@@ -169,6 +169,11 @@ public class SW_Virtualgoods : MonoBehaviour {
 
 	}
 
+	public static void RemoveVirtualgood(Virtualgoods goodID)
+	{
+		RemoveVirtualgood((int)goodID);
+	}
+
 	public static void ClearVirtualgood(int i)
 	{
 		Virtualgoods good = (Virtualgoods)i;

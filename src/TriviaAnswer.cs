@@ -94,7 +94,7 @@ public class TriviaAnswer : MonoBehaviour
             }
             item.enabled = true;
         }
-        SoundManager.Instance.PlaySound(IsRightAnswer ? Enums.Sound.Correct_Answer : Enums.Sound.Wrong_Answer);
+        SoundManager.Instance.PlaySound(IsRightAnswer ? Enums.Sound.RightTriviaAnswer : Enums.Sound.WrongTriviaAnswer);
     }
 
     void DisableSkipButton()

@@ -38,6 +38,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, resource and setting: a fresh engine.</summary>
         public static void Reset(string prefsPath)
         {
+            foreach (var g in objects.ToArray()) if (g && g.transform.parent == null) DestroyNow(g);
             objects.Clear(); destroyQueue.Clear(); asyncOps.Clear(); pending.Clear(); scenes.Clear(); resources.Clear();
             Errors.Clear(); Log.Clear();
             building = 0; buildingPrefab = false; pendingLoad = -1; loadedLevel = -1; frame = 0; QuitRequested = false;

@@ -1,0 +1,7 @@
+/// <summary>
+/// NGUI's TweenPosition under the game's name.
+/// </summary>
+public class UnityTweenPosition : TweenPosition
+{
+
+}

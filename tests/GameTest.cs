@@ -1,0 +1,36 @@
+// Each test starts the host afresh, with its own PlayerPrefs file, and drives it by the host's commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	readonly string prefs = Path.GetTempFileName();
+
+	protected void Start(string scene, params string[] prefLines)
+	{
+		File.WriteAllLines(prefs, prefLines);
+		Soomla.Store.SoomlaStore.ResetForTests();
+		FB.ResetForTests();
+		Host.Start(prefs, scene);
+		Engine.Frame();
+	}
+
+	/// <summary>Runs the commands; returns what show and prefs printed.</summary>
+	protected List<string> Run(params string[] commands) => commands.SelectMany(Host.Execute).ToList();
+
+	protected static GameObject Find(string name) => Host.Find(name);
+	protected static bool Shown(string name) => Host.Find(name) != null;
+	protected static T Of<T>(string name) => Host.Find(name).GetComponent<T>();
+
+	public void Dispose()
+	{
+		Assert.Empty(Engine.Errors);
+		File.Delete(prefs);
+	}
+}
