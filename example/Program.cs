@@ -13,6 +13,6 @@ public static class Program
 		{
 			foreach (var output in Host.Execute(line)) Console.WriteLine(output);
 		}
-		PlayerPrefs.Save();
+		Engine.Shutdown();
 	}
 }

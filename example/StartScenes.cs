@@ -27,7 +27,6 @@ public static partial class Scenes
 		var bgm = Music(Enums.Sound.BGMMenuMusic.ToString());
 		var menu = Obj("MainMenu");
 		var manager = Add<MainMenumanager>(menu);
-		Add<ExitApplicationScript>(menu);
 		var start = Obj("Startbtn", menu);
 		Add<BoxCollider>(start);
 		Add<GamerStarter>(start);
@@ -37,6 +36,7 @@ public static partial class Scenes
 		Set(manager, "Optionsbtn", options);
 		Set(manager, "OptionsScreen", screen);
 		Button("Back", screen, manager, "optionsBackClicked");
+		Add<ExitApplicationScript>(screen);
 
 		Add<ToggleBackgroundMusic>(screen, "Musicon", Button("Musicon", screen), "Musicoff", Button("Musicoff", screen), "playbgm", bgm);
 		var btnSound = Add<PlaySound>(Obj("BtnSound", screen), "Sound", Enums.Sound.ContinueButton);

@@ -65,6 +65,7 @@ public class BackGroundTimer : MonoBehaviour {
         Sec = PlayerPrefs.GetInt("Sec_timer",0) - Math.Abs(lastSavedSec - PresentSec);
         Min = PlayerPrefs.GetInt("Min_timer", 0) - Math.Abs(lastSavedMin - PresentMin);
         Hours = PlayerPrefs.GetInt("Hours_timer", 0) - Math.Abs(lastSavedHour - PresentHour);
+        InvokeRepeating("GetDate", 1f, 1f);
 
 
     }

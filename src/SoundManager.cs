@@ -145,7 +145,7 @@ public class SoundManager : MonoBehaviour
             audioSource.Play();
 
             currentTime = 0;
-            isPlaying = true;
+            if (isMusic) isPlaying = true;
         }
     }
 

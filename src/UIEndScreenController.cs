@@ -49,4 +49,12 @@ public class UIEndScreenController : MonoBehaviour
 			SWUI_LevelUIManager.OnLevelLost();
 		}
 	}
+
+	/// <summary>
+	/// Wired to the fail screen's Continue and Video buttons: the game plays on without it.
+	/// </summary>
+	public void HideFailScreen()
+	{
+		FailScreen.SetActive(false);
+	}
 }

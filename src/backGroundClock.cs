@@ -25,6 +25,7 @@ public class backGroundClock : MonoBehaviour {
     void Start () {
 
         StartTimer();
+        InvokeRepeating("Timer", 1f, 1f);
 
 
     }

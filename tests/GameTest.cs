@@ -15,6 +15,18 @@ public abstract class GameTest : IDisposable
 	protected void Start(string scene, params string[] prefLines)
 	{
 		File.WriteAllLines(prefs, prefLines);
+		Launch(scene);
+	}
+
+	/// <summary>Quits the host and starts it again at the scene, on the prefs file as the last run saved it.</summary>
+	protected void Restart(string scene)
+	{
+		Engine.Shutdown();
+		Launch(scene);
+	}
+
+	void Launch(string scene)
+	{
 		Soomla.Store.SoomlaStore.ResetForTests();
 		FB.ResetForTests();
 		Host.Start(prefs, scene);

@@ -47,6 +47,13 @@ namespace UnityEngine
             Physics2D.contacts.Clear();
             PlayerPrefs.Open(prefsPath);
         }
+        /// <summary>The player quits: OnApplicationQuit to every behaviour, every object destroyed, the prefs saved.</summary>
+        public static void Shutdown()
+        {
+            foreach (var b in Behaviours()) Send(b, "OnApplicationQuit", null);
+            foreach (var g in objects.ToArray()) if (g && g.transform.parent == null) DestroyNow(g);
+            PlayerPrefs.Save();
+        }
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
         public static void AddResource(string path, Object asset) => resources[path] = asset;
         /// <summary>Builds a prefab: kept outside the scene, never awoken nor updated.</summary>
@@ -126,12 +133,13 @@ namespace UnityEngine
             PlayerPrefs.SaveIfDirty();
         }
 
+        // As in Unity, a coroutine runs on while its component is disabled (deactivating the object stops it).
         static void RunCoroutines(bool endOfFrame)
         {
             foreach (var b in Behaviours())
                 if (b.coroutines.Count > 0)
                     foreach (var c in b.coroutines.ToArray())
-                        if (b.Running && c.Ready(endOfFrame)) c.Advance();
+                        if (b.gameObject.activeInHierarchy && c.Ready(endOfFrame)) c.Advance();
         }
 
         static void Each(string message)
@@ -334,7 +342,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (f.IsInitOnly && !all)) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || (f.IsInitOnly && !all)) continue;
                     if (all || t.Assembly == typeof(Engine).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         yield return f;
                 }
@@ -372,7 +380,7 @@ namespace UnityEngine
                 foreach (var item in list) if (CopyValue(item, map, out var e)) nl.Add(e);
                 result = nl; return true;
             }
-            if (type.IsSerializable || type.IsDefined(typeof(SerializableAttribute)))
+            if ((type.Attributes & TypeAttributes.Serializable) != 0)
             {
                 if (map.TryGetValue(v, out var done)) { result = done; return true; }
                 var nv = RuntimeHelpers.GetUninitializedObject(type);
