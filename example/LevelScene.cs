@@ -50,6 +50,7 @@ public static partial class Scenes
 			Add<StretchToFitScreen>(layer);
 		}
 		parts.Layers = Add<Layers>(layers, "OriginalLayerTextures", originals, "LayerSpriteRenderers", renderers);
+		// Coverage is counted on the calc texture (not drawn): two rows of the screen, so a few sweeps win.
 		var calc = Obj("calc");
 		Add<calc>(calc);
 		Add<SpriteRenderer>(calc, "sprite", Art("calc", 8, 2), "enabled", false);
@@ -65,13 +66,13 @@ public static partial class Scenes
 		{
 			var go = Obj(state, sponge, state == "Normal");
 			Add<SpriteRenderer>(go, "sprite", Art(state, 20, 20));
-			go.transform.localScale = new Vector3(10, 10, 1);
+			go.transform.localScale = new Vector3(10, 10, 1); // 2 units, 1.4 at the sponge's scale
 			var animation = Add<SpongeAnimationController>(go, "animator", Add<Animator>(go));
 			Add<ObjectStateDefinition>(go, "State", Enum.Parse<Enums.ObjectState>(state), "spongestate", animation);
 		}
 		var animations = new GameObject[11];
 		for (int i = 0; i < animations.Length; i++) animations[i] = Obj("Animations" + i, sponge, false);
-		Add<Rigidbody2D>(sponge, "gravityScale", 0f, "drag", 10f);
+		Add<Rigidbody2D>(sponge, "gravityScale", 0f, "drag", 10f); // let go, it slides to a stop
 		Add<ParticleSystem>(sponge);
 		Add<Animpowerup>(sponge, "Animations", animations);
 		Add<Sponge>(sponge, "touchcollider", Add<BoxCollider2D>(touch, "isTrigger", true, "size", new Vector2(2, 2)),
@@ -115,9 +116,10 @@ public static partial class Scenes
 		var facebook = Add<FacebookLoginButton>(share, "ShareMessageContainer", shareMessage);
 		var retry = Obj("Retry", fail);
 		Add<BoxCollider>(retry);
-		Add<UIFailScreeen>(fail, "loadlevelasync", Add<LoadLevelAsync>(retry, "Scene", Enum.Parse<Enums.SceneName>("Level" + level)));
-		Button("Continue", fail, manager, "Continuegame").onClick.Add(new EventDelegate(endScreens, "HideFailScreen"));
-		Button("Video", fail, manager, "WatchVideoContinueGame").onClick.Add(new EventDelegate(endScreens, "HideFailScreen"));
+		Add<UIFailScreeen>(fail, "loadlevelasync", Add<LoadLevelAsync>(retry)); // it sets the level to load
+		// Each also closes the fail screen, as the scene's button wiring does.
+		Button("Continue", fail, manager, "Continuegame").onClick.Add(new EventDelegate(() => fail.SetActive(false)));
+		Button("Video", fail, manager, "WatchVideoContinueGame").onClick.Add(new EventDelegate(() => fail.SetActive(false)));
 		var trivia = Obj("UIModalTriviaController", modal);
 		var triviaModal = parts.TriviaModal = Obj("TriviaModal", trivia, false);
 		var triviaController = Add<UIModalTriviaController>(trivia, "TriviaModal", triviaModal);

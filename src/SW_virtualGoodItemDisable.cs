@@ -29,6 +29,7 @@ public class SW_virtualGoodItemDisable : MonoBehaviour {
 		else
 		{
 			image.color = new Color(1,1,1,1);
+			goodItem.GoodBalance.gameObject.SetActive(true);
 			collider.enabled = true;
 		}
 	}

@@ -50,11 +50,4 @@ public class UIEndScreenController : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Wired to the fail screen's Continue and Video buttons: the game plays on without it.
-	/// </summary>
-	public void HideFailScreen()
-	{
-		FailScreen.SetActive(false);
-	}
 }

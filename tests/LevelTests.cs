@@ -26,8 +26,9 @@ public class LevelTests : GameTest
 		Assert.InRange(half, 0.4f, 0.7f);
 		Run(FirstLayer.Skip(2).ToArray());
 		Assert.False(Shown("LayerSpriteRenderers0"));
+		Run("wait 0.2");
+		Assert.InRange(Percentage, 0, 0.2f);
 		Run(SecondLayer[0]);
-		Assert.InRange(Percentage, 0.3f, half);
 		Assert.True(Cleared("LayerSpriteRenderers1") > 0);
 		Assert.False(PlayerPrefs.HasKey("sponge.CoinsAmount"));
 		Run(SecondLayer.Skip(1).ToArray());
@@ -143,5 +144,4 @@ public class LevelTests : GameTest
 		Assert.True(Cleared("LayerSpriteRenderers0") > 0);
 		Assert.Equal(0, Cleared("LayerSpriteRenderers1"));
 	}
-}
 }
