@@ -23,11 +23,6 @@ public static partial class Scenes
 	// The states SpongeBase switches to; each has its child under the sponge.
 	static readonly string[] SpongeStates = { "Normal", "Frozen", "Oh", "GreenSponge", "Disappear", "Burned", "Sliced", "Smashed", "redSponge", "Happy" };
 
-	static partial void RegisterLevelPrefabs()
-	{
-		Engine.Prefab("Level/glareEffect", () => Obj("glareEffect"));
-	}
-
 	static void Level(int level)
 	{
 		var parts = new LevelParts(level);
@@ -101,7 +96,7 @@ public static partial class Scenes
 		Add<BoxCollider>(restart);
 		Add<RestartLevel>(restart);
 
-		// End screens: success (Next, share) and fail (Retry, Continue, Video); the trivia's placeholders.
+		// End screens: success (Next, share) and fail (Retry, Continue, Video); the trivia modal and TriviaTime.
 		var modal = parts.Modal = Obj("ModalController", ui);
 		var success = parts.SuccessScreen = Obj("SuccessScreen", modal, false);
 		var fail = parts.FailScreen = Obj("FailScreen", modal, false);

@@ -84,7 +84,7 @@ public class TriviaTime : MonoBehaviour
                 item.gameObject.transform.position = new Vector3(50, 0, 0);
             }
         }
-        this.WaitAndDo(2f, EnableTriviatext);
+        this.WaitAndDo(2f, EnableTriviatext, false);
 
 
 
@@ -93,7 +93,7 @@ public class TriviaTime : MonoBehaviour
     void EnableTriviatext()
     {
         triviatimelable.gameObject.SetActive(true);
-        this.WaitAndDo(2f, TriviaEnable);
+        this.WaitAndDo(2f, TriviaEnable, false);
 
     }
 

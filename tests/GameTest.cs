@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,8 +26,10 @@ public abstract class GameTest : IDisposable
 		Launch(scene);
 	}
 
+	/// <summary>A new launch of the game: its statics that outlive scenes start afresh, as in a new process.</summary>
 	void Launch(string scene)
 	{
+		typeof(FacebookManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Soomla.Store.SoomlaStore.ResetForTests();
 		FB.ResetForTests();
 		Host.Start(prefs, scene);
