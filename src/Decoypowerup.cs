@@ -13,6 +13,7 @@ public class Decoypowerup : Powerup
 	protected void Awake () 
 	{
 		follow = FindObjectOfType<Follow>();
+		rigidbody = GetComponent<Rigidbody2D>();
 		time = 5f;
 		base.Awake();
 	}

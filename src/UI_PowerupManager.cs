@@ -83,9 +83,12 @@ public class UI_PowerupManager : MonoBehaviour {
 	void OnDestroy () {
         SpongeSpecialPowers.SpecialPowerEnded -= HideActiveText;
 
-		// Remove Gameplay Events to reset
-		SpongeWorldLevelGameplayManager.getInstance ().GameplayOver -= HideActiveText;
-		SpongeWorldLevelGameplayManager.getInstance ().GameplayOver -= RemoveButtonEventListeners;
+		// Remove Gameplay Events to reset; on teardown the manager may already be gone
+		if (SpongeWorldLevelGameplayManager.getInstance () != null)
+		{
+			SpongeWorldLevelGameplayManager.getInstance ().GameplayOver -= HideActiveText;
+			SpongeWorldLevelGameplayManager.getInstance ().GameplayOver -= RemoveButtonEventListeners;
+		}
 		SpongeWorldLevelGameplayManager.ContinueClicked	-= AddButtonEventListeners;
 	}
 

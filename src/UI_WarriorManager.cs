@@ -85,6 +85,7 @@ public class UI_WarriorManager : MonoBehaviour {
     }
 
     private void ShowActiveText(string warriorName) {
+        WarriorText.text = warriorName;
     }
 
     private void HideActiveText() {

@@ -49,6 +49,7 @@ public class UI_powerup_levelHandler : MonoBehaviour {
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Bubble, uiPowerupManager.bubblebutton);
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Snail, uiPowerupManager.snailbutton);
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Teleport, uiPowerupManager.teleportbutton);
+		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Potion, uiPowerupManager.potionbutton);
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Decoy, uiPowerupManager.decoybutton);
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.Freeze, uiPowerupManager.freezebutton);
 		addPowerUpsToHud(SW_Virtualgoods.Virtualgoods.WaxOffWaxOn, uiPowerupManager.waxoffwaxonbutton);

@@ -14,7 +14,7 @@ public class Warrior : SpongeSpecialPowers {
         m_audio_source = sponge.gameObject.AddComponent<AudioSource>();
         m_audio_source.loop = true;
         m_audio_source.clip = warriorsound;
-        audio.Play();
+        m_audio_source.Play();
     }
 
     /// <summary>
