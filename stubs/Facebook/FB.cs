@@ -55,10 +55,9 @@ public static class FB
     /// <summary>Test-only: while true, every POST answers with an error and stores nothing.</summary>
     public static bool FailPosts;
 
-    /// <summary>Test-only view of what was posted: objects (each with its id), actions, photos.</summary>
+    /// <summary>Test-only view of what was posted: objects (each with its id) and actions.</summary>
     public static IReadOnlyList<Dictionary<string, object>> Objects => objects.Select(o => o.fields).ToList();
     public static IReadOnlyList<Dictionary<string, object>> Actions => actions;
-    public static IReadOnlyList<Dictionary<string, object>> Photos => photos;
 
     /// <summary>Test-only: signed out, not initialized, nothing stored, posts succeed.</summary>
     public static void ResetForTests()

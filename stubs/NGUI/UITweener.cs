@@ -25,13 +25,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    /// <summary>0 at the start (from), 1 at the end (to).</summary>
-    public float tweenFactor
-    {
-        get => mFactor;
-        set => mFactor = Mathf.Clamp01(value);
-    }
-
     void Update()
     {
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -52,9 +45,6 @@ public abstract class UITweener : MonoBehaviour
         mAmountPerDelta = mFactor > 0f ? -amountPerDelta : System.Math.Abs(amountPerDelta);
         enabled = true;
     }
-
-    /// <summary>Applies the tween at that factor (0 = from, 1 = to).</summary>
-    public void Sample(float factor, bool isFinished) => OnUpdate(Mathf.Clamp01(factor), isFinished);
 
     protected abstract void OnUpdate(float factor, bool isFinished);
 

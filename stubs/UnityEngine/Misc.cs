@@ -136,7 +136,6 @@ namespace UnityEngine
         static void Set(string key, string type, string value) { prefs[key] = (type, value); dirty = true; }
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteAll() { prefs.Clear(); dirty = true; }
-        public static void DeleteKey(string key) { prefs.Remove(key); dirty = true; }
         public static void SetInt(string key, int value) => Set(key, "int", value.ToString(inv));
         public static void SetFloat(string key, float value) => Set(key, "float", value.ToString("R", inv));
         public static void SetString(string key, string value) => Set(key, "string", value ?? "");

@@ -273,8 +273,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform root => parentT == null ? this : parentT.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform parent
         {
             get => parentT;
