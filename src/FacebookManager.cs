@@ -257,7 +257,7 @@ public class FacebookManager : MonoBehaviour{
 			if(m_current_publish_callback != null){
 				// Coins are only granted when a callback was supplied; the award is COINS_EARN per
 				// successful post.
-				SpongeWorldLevelGameplayManager.FBShareCoinsEarned += COINS_EARN;
+				SpongeWorldLevelGameplayManager.FBShareCoinsEarned = COINS_EARN;
 				m_current_publish_callback(true);
 			}
 

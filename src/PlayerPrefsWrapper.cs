@@ -6,8 +6,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
 /// <summary>
-/// Static access to saved data. Every key gets the "sponge." prefix, so the same name read through
-/// PlayerPrefs directly is a different key.
+/// Static access to saved data. Every key but SoundVolume and MusicVolume gets the "sponge." prefix,
+/// so the same name read through PlayerPrefs directly is a different key; the two volumes are the
+/// unprefixed keys that everything that plays reads.
 /// </summary>
 public class PlayerPrefsWrapper : MonoBehaviour
 {
@@ -32,11 +33,11 @@ public class PlayerPrefsWrapper : MonoBehaviour
         get
         {
             // An unset volume reads as 1, which is full volume.
-            return GetFloat(SOUND_VOLUME, 1f);
+            return PlayerPrefs.GetFloat(SOUND_VOLUME, 1f);
         }
         set
         {
-            SetFloat(SOUND_VOLUME, value);
+            PlayerPrefs.SetFloat(SOUND_VOLUME, value);
         }
     }
 
@@ -47,11 +48,11 @@ public class PlayerPrefsWrapper : MonoBehaviour
     {
         get
         {
-            return GetFloat(MUSIC_VOLUME, 1f);
+            return PlayerPrefs.GetFloat(MUSIC_VOLUME, 1f);
         }
         set
         {
-            SetFloat(MUSIC_VOLUME, value);
+            PlayerPrefs.SetFloat(MUSIC_VOLUME, value);
         }
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the sponge's powers, Powerup and Warrior. Commencepower runs every frame while the
-/// power lasts, and Endpower runs once when time has run out.
+/// power lasts, and Endpower runs once when time has run out or the power is removed before it.
 /// </summary>
 public class SpongeSpecialPowers : MonoBehaviour
 {
@@ -47,6 +47,18 @@ public class SpongeSpecialPowers : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A power removed before its time (as PowerupManager does to start another) ends as if its time
+	/// had run out; one destroyed with its object, as when the level is left, does not.
+	/// </summary>
+	void OnDestroy()
+	{
+		if (!m_ended && gameObject.activeInHierarchy)
+		{
+			Endpower();
+		}
+	}
+
 	protected virtual void Commencepower()
 	{
 
@@ -57,6 +69,7 @@ public class SpongeSpecialPowers : MonoBehaviour
 	/// </summary>
 	protected virtual void Endpower()
 	{
+		m_ended = true;
 		if (SpecialPowerEnded != null)
 		{
 			SpecialPowerEnded();

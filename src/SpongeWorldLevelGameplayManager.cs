@@ -299,10 +299,6 @@ public class SpongeWorldLevelGameplayManager : MonoBehaviour
 				PlayerPrefsWrapper.SetLevelState (levelNumber, true);
 				PlayerPrefsWrapper.SetCompletedLevelNumber (levelNumber);
             }
-            else
-            {
-                SWUI_LevelUIManager.SetGameOver(isWin, isNoTimeLeft);
-            }
             m_sponge.SetSpongeWinningState();
         }
 

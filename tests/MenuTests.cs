@@ -40,17 +40,20 @@ public class MenuTests : GameTest
 		Assert.Equal("musicHandleOff", Of<Image>("MusicSliderHandle").sprite.name);
 
 		// The Sound toggle runs after the options click has played an effect, not music.
+		// It saves the keys that everything that plays reads: the menu music starts at them next.
 		Run("click Sound");
-		Assert.Equal(0, PlayerPrefs.GetFloat("sponge.MusicVolume", -1));
-		Assert.Equal(0, PlayerPrefs.GetFloat("sponge.SoundVolume", -1));
+		Assert.Equal(0, PlayerPrefs.GetFloat("MusicVolume", -1));
+		Assert.Equal(0, PlayerPrefs.GetFloat("SoundVolume", -1));
 		Run("click Sound");
-		Assert.Equal(1, PlayerPrefs.GetFloat("sponge.MusicVolume"));
-		Assert.Equal(1, PlayerPrefs.GetFloat("sponge.SoundVolume"));
+		Assert.Equal(1, PlayerPrefs.GetFloat("MusicVolume"));
+		Assert.Equal(1, PlayerPrefs.GetFloat("SoundVolume"));
 
 		Run("click Back");
 		Assert.True(!Shown("OptionsScreen") && Shown("Startbtn") && Shown("Optionsbtn"));
 		Run("click Optionsbtn", "key Escape");
 		Assert.True(Engine.QuitRequested);
+		Restart("Menu");
+		Assert.Equal(1, Of<AudioSource>("PlayBGM").volume);
 	}
 
 	[Fact]

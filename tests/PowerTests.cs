@@ -113,21 +113,34 @@ public class PowerTests : GameTest
 	[Fact]
 	public void OnePowerAtATimeNothingSpentWithNoneOwnedAndFreezeEndsInRealTime()
 	{
-		Start("Level1", "Giant\tint\t1", "Freeze\tint\t1", "sheild\tint\t1");
+		Start("Level1", "Giant\tint\t2", "Freeze\tint\t2", "sheild\tint\t2");
 		var slots = Of<UI_powerup_levelHandler>("PowerupHUD").PowerUpButtons_pos;
 		Assert.Equal(new[] { "shieldbutton", "giantbutton", "freezebutton" }, SlotOrder.Where(Shown));
 		Assert.Equal(slots[2].position, Find("freezebutton").transform.position);
 		Assert.True(Shown("EmptySlot"));
+		// A power removed before its time ends as if its time had run out.
 		Run("click Play", "click shieldbutton", "click giantbutton");
 		Assert.IsType<Giantpowerup>(Assert.Single(Find("Sponge").GetComponents<Powerup>()));
+		Assert.False(Sponge.isInDestructable);
 		Run("click freezebutton", "wait 4.8");
 		Assert.IsType<Freezepowerup>(Assert.Single(Find("Sponge").GetComponents<Powerup>()));
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(0.7f, Scale);
 		Run("wait 0.4");
 		Assert.Equal(1, Time.timeScale);
+		var timer = Of<SpongeWorldLevelGameplayManager>("GameplayManager");
+		Run("click freezebutton", "wait 1", "click giantbutton", "wait 0.1");
+		float left = Scenes.Get<float>(timer, "m_Timeleft");
+		Run("wait 1");
+		Assert.True(Scenes.Get<float>(timer, "m_Timeleft") < left && Scale == 1.3f);
+		Run("wait 3");
+		Assert.Equal(0.7f, Scale);
 		Run("click giantbutton");
 		Assert.Equal(0, PlayerPrefs.GetInt("Giant"));
-		Assert.Equal("Freeze", Of<UILabel>("Poweruptext").text);
+		Assert.Equal("Gaint", Of<UILabel>("Poweruptext").text);
 		Assert.Empty(Find("Sponge").GetComponents<Powerup>());
+		// Quitting with a power running logs no error.
+		Run("click shieldbutton");
+		Engine.Shutdown();
 	}
 }

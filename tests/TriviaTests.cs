@@ -29,6 +29,12 @@ public class TriviaTests : GameTest
 		Assert.True(Shown("TriviaModal") && Shown("Question") && !Shown("triviatimelable") && !Shown("glareEffect(Clone)"));
 		Assert.Equal(new[] { "Answer A", "Answer B", "Answer C" }, Enumerable.Range(0, 3).Select(i => Label("Answer" + i + "/Answerlabel")));
 		Assert.False(Shown("SuccessScreen"));
+
+		// A won replay whose question is unanswered runs it once: no glare is left, one banner shows.
+		Start("Level1", "sponge.LevelCompleted\tint\t1");
+		Run(Win.Append("wait 5.1").Append("click Skip").ToArray());
+		Assert.True(Shown("SuccessScreen") && !Shown("glareEffect(Clone)"));
+		Assert.Single(Engine.Log, l => l.StartsWith("BannerView: shown"));
 	}
 
 	[Fact]
@@ -78,6 +84,8 @@ public class TriviaTests : GameTest
 		Assert.Equal(600, Coins);
 		Assert.Equal("Success", Label("ShareMessage"));
 		Assert.Equal(0, Time.timeScale);
+		Run("click FacebookLoginButton"); // a second tap before the button hides pays 500 again
+		Assert.Equal(1100, Coins);
 		Run("wait 1.1");
 		Assert.True(Shown("SuccessScreen") && !Shown("FacebookLoginButton"));
 	}

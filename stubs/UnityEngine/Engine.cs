@@ -229,6 +229,7 @@ namespace UnityEngine
             if (!obj) return;
             if (obj is GameObject g)
             {
+                g.active = false;  // as in Unity, an object is deactivated before its parts get OnDestroy
                 foreach (var ch in g.transform.children.ToArray()) DestroyNow(ch.gameObject);
                 foreach (var c in g.components.ToArray()) if (!(c is Transform)) DestroyNow(c);
                 g.destroyed = true;
