@@ -55,8 +55,9 @@ public static partial class Scenes
 		Engine.Prefab(HazardPath("bullethole"), () => Add<BulletholeInstance>(FxPrefab("bullethole", 2)).gameObject);
 		Engine.Prefab(HazardPath("Bullet"), () => Hazard<Bullet>("Bullet", 30, "bullethole", Resources.Load<GameObject>(HazardPath("bullethole"))).gameObject);
 		Engine.Prefab(HazardPath("Spell"), () => Hazard<Spell>("Spell", 60).gameObject);
-		Engine.Prefab(HazardPath("Enemy/NapalmFire"), () => EnemyOf("NapalmFire", Vector2.zero,
-			"vec0", new Vector3(6, 3, 0), "vec1", new Vector3(0, 8, 0), "tmodifier", 0.5f).gameObject);
+		// Each fire flies along the curve of its tween.
+		Engine.Prefab(HazardPath("Enemy/NapalmFire"), () => Add<QuadraticBezierCurveTween>(EnemyOf("NapalmFire", Vector2.zero,
+			"vec0", new Vector3(6, 3, 0), "vec1", new Vector3(0, 8, 0), "tmodifier", 0.5f).gameObject, "enabled", false).gameObject);
 		foreach (string kind in GeneratedKinds) Engine.Prefab(HazardPath(kind), () => GeneratedPrefab(kind));
 	}
 
@@ -180,13 +181,12 @@ public static partial class Scenes
 		return placed;
 	}
 
-	// Throws napalm: each fire it drops sends it along a curve from the dragon's mouth to a random point.
+	// Throws napalm: each fire it drops flies along a curve from the dragon's mouth to a random point.
 	static GameObject NapalmThrower(Vector2 at)
 	{
 		var go = Obj("NapalmfireInstantiate");
 		go.transform.position = at;
 		Add<NapalmfireInstantiate>(go);
-		Add<QuadraticBezierCurveTween>(go, "enabled", false);
 		return go;
 	}
 

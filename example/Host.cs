@@ -48,7 +48,7 @@ public static class Host
 				return output;
 			case "show":
 				Engine.Frame();
-				output.AddRange(Show(w.Length > 1 ? w[1] : null));
+				if (w.Length > 1 && Find(w[1]) == null) output.Add("no active object " + w[1]); else output.AddRange(Show(w.Length > 1 ? w[1] : null));
 				return output;
 			case "prefs":
 				Engine.Frame();

@@ -91,7 +91,8 @@ public static partial class Scenes
 		var topBar = Obj("TopBar", ui);
 		Add<TopBarItemsController>(topBar, "Precentage", Label("Precentage", topBar), "TimeLeft", Label("TimeLeft", topBar),
 			"CoinsAmount", Label("CoinsAmount", topBar), "Levelnumlabel", Label("Levelnumlabel", topBar));
-		Button("Play", ui, manager, "StartGame");
+		var play = Button("Play", ui, manager, "StartGame");
+		play.onClick.Add(new EventDelegate(() => play.gameObject.SetActive(false))); // it goes once clicked
 		var restart = Obj("Restart", ui);
 		Add<BoxCollider>(restart);
 		Add<RestartLevel>(restart);

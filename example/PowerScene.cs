@@ -44,7 +44,10 @@ public static partial class Scenes
 		return power;
 	}
 
-	/// <summary>Wax on, wax off: a second sponge, with the parts SpongeBase looks up.</summary>
+	/// <summary>
+	/// Wax on, wax off: a second sponge, with the parts SpongeBase looks up. Hazards pass it by: its hit
+	/// collider is its touch collider, which they ignore, since nothing listens to its death.
+	/// </summary>
 	static GameObject WaxSponge()
 	{
 		var go = Obj("SpongeWaxOffWaOn");
@@ -57,8 +60,8 @@ public static partial class Scenes
 			Add<SpongeAnimationController>(normal, "animator", Add<Animator>(normal)));
 		Add<Rigidbody2D>(go, "gravityScale", 0f, "drag", 10f);
 		Add<ParticleSystem>(go);
-		Add<SpongeWaxoffWaxon>(go, "touchcollider", Add<BoxCollider2D>(touch, "isTrigger", true, "size", new Vector2(2, 2)),
-			"hitcollider", Add<PolygonCollider2D>(Obj("hitcollider", go), "isTrigger", true), "Cover", Obj("Cover", go, false));
+		var touchCollider = Add<BoxCollider2D>(touch, "isTrigger", true, "size", new Vector2(2, 2));
+		Add<SpongeWaxoffWaxon>(go, "touchcollider", touchCollider, "hitcollider", touchCollider, "Cover", Obj("Cover", go, false));
 		go.transform.localScale = Vector3.one * SpongeBase.DEFAULTSPONGESIZE;
 		return go;
 	}
@@ -79,7 +82,16 @@ public static partial class Scenes
 
 		var warriorHud = Obj("WarriorHUD", parts.UI);
 		var warriors = Add<UI_WarriorManager>(warriorHud, "WarriorText", Label("WarriorText", warriorHud));
-		foreach (string name in WarriorButtons) Set(warriors, name, Button(name, warriorHud));
+		// Each warrior's button waits a cooldown of five minutes after each use, kept across leaving.
+		for (int i = 0; i < WarriorButtons.Length; i++)
+		{
+			var button = Button(WarriorButtons[i], warriorHud);
+			Set(warriors, WarriorButtons[i], button);
+			string good = ((SW_Virtualgoods.Virtualgoods)i).ToString();
+			Add<UI_warriorItem>(button.gameObject, "virtualgoods", (SW_Virtualgoods.Virtualgoods)i, "Button", button, "timer_left", 300f,
+				"timeleft_playerpref_warrior", good + "CooldownLeft", "BuyButton_playerpref_warrior", good + "Cooldown",
+				"lastSaveTime_playerpref_warrior", good + "CooldownSaveTime");
+		}
 		Add<UI_warrioors_levelHandler>(warriorHud, "uiWarriorManager", warriors, "EmptySlot", Obj("EmptySlot", warriorHud, false));
 	}
 }

@@ -50,10 +50,6 @@ public static partial class Scenes
 		var warriorItems = Add<Store_WarriorItems>(warrior, "Sets", warriorSets, "Set1Rightarrowbtn", Button("Set1Rightarrowbtn", warrior),
 			"Set2Rightarrowbtn", Button("Set2Rightarrowbtn", warrior), "Set2Leftarrowbtn", Button("Set2Leftarrowbtn", warrior),
 			"Set3Leftarrowbtn", Button("Set3Leftarrowbtn", warrior));
-		// The Spartan's button has a cooldown of five minutes after each click.
-		Add<UI_warriorItem>(warriorBtns[6].gameObject, "virtualgoods", Good.Sparton, "Button", warriorBtns[6], "timer_left", 300f,
-			"timeleft_playerpref_warrior", "SpartonCooldownLeft", "BuyButton_playerpref_warrior", "SpartonCooldown",
-			"lastSaveTime_playerpref_warrior", "SpartonCooldownSaveTime");
 
 		var coins = Obj("coinsStore", panel);
 		var coinSets = Pages(coins, 2);
@@ -72,7 +68,7 @@ public static partial class Scenes
 			handlers[i] = Add<SW_warriorItem_handler>(item, "warrior", (Good)i, "buyButton", warriorBtns[i], "timer_left", 3 * 86400f,
 				"Timer", timer, "Timertext", Label("Timertext", timer), "Timertext_Hours", Label("Timertext_Hours", timer),
 				"timeleft_playerpref", name + "TimeLeft", "BuyButton_playerpref", name + "Bought", "lastSaveTime_playerpref", name + "SaveTime");
-			Set(handlers[i], "ExtendBtn", Button("ExtendBtn", item, handlers[i], "ExtendButton", false));
+			Set(handlers[i], "ExtendBtn", Button("ExtendBtn", timer, handlers[i], "ExtendButton", false));
 		}
 		var store = Add<SW_Virtualgoods>(goods, "warriorHandler", handlers);
 

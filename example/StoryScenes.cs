@@ -39,10 +39,14 @@ public static partial class Scenes
 		foreach (var text in new[] { "activeText_powerup", "activeText_warrior" }) Set(flow, text, Add<Text>(Obj(text, ui, false)));
 		foreach (var image in new[] { "powerupArrow", "Finger_powerup", "warriorArrow", "Finger_warrior", "Bubble", "wizard" })
 			Set(flow, image, Add<Image>(Obj(image, ui, false)));
-		Add<Animator>(Get<Image>(flow, "Finger_powerup").gameObject);
-		Add<Animator>(Get<Image>(flow, "Finger_warrior").gameObject);
-		Button("Powerup", ui, flow, "activePowerup");
-		Button("Warrior", ui, flow, "activeWarrior");
+		// The taps belong on the fingers, live only while the flow shows them.
+		foreach (var (finger, method) in new[] { ("Finger_powerup", "activePowerup"), ("Finger_warrior", "activeWarrior") })
+		{
+			var go = Get<Image>(flow, finger).gameObject;
+			Add<Animator>(go);
+			Add<BoxCollider>(go);
+			Add<UIButton>(go).onClick.Add(new EventDelegate(flow, method));
+		}
 
 		// A fireball bouncing between four trigger walls at the screen's edges.
 		var fireball = Obj("Fireball");

@@ -18,13 +18,12 @@ public class NapalmFire : Enemy
     // Use this for initialization
     void Start()
     {
-        quadraticbeziercurvetween = FindObjectOfType<QuadraticBezierCurveTween>();
+        quadraticbeziercurvetween = GetComponent<QuadraticBezierCurveTween>();
         // The int overload of Random.Range is used, so x is a whole number in -8..7 and y a whole
         // number in -5..3.
         vec2.x = Random.Range(-8, 8);
         vec2.y = Random.Range(-5, 4);
-        // Every fire drives the same QuadraticBezierCurveTween found in the scene, which is shared
-        // between them.
+        // Each fire flies along the curve of its own QuadraticBezierCurveTween.
         quadraticbeziercurvetween.StartTween(vec0, vec1, vec2);
         quadraticbeziercurvetween.TModifier = tmodifier;
     }

@@ -87,7 +87,7 @@ public class LevelTests : GameTest
 	{
 		Start("Level1", "sponge.CoinsAmount\tint\t600");
 		Run("click Play", "call Sponge GetHitBy_Bullet", "wait 3");
-		Assert.True(Shown("FailScreen") && Shown("LevelLoose"));
+		Assert.True(Shown("FailScreen") && Shown("LevelLoose") && !Shown("Play")); // Play went once clicked
 		Assert.Equal(Enums.ObjectState.Oh, State);
 		Run("click Continue");
 		Assert.Equal(100, PlayerPrefs.GetInt("sponge.CoinsAmount"));

@@ -70,12 +70,13 @@ public class MenuTests : GameTest
 	{
 		Start("Tutorial");
 		Assert.True(Shown("DummySponge") && !Shown("Sponge") && Shown("Sentences0"));
+		Assert.Equal(new[] { "no active object Finger_warrior" }, Run("click Finger_warrior"));
 		Run("wait 2.1");
 		Assert.True(Shown("Sponge") && !Shown("DummySponge"));
 		Run("wait 10.5");
 		Assert.True(Shown("NextLabelStart") && !Shown("EndingLabel"));
 		Assert.Equal("fingerTap", Of<Animator>("Finger_powerup").state);
-		Run("click Powerup");
+		Run("click Finger_powerup");
 		Assert.True(Shown("Bubble") && Shown("activeText_powerup") && !Shown("Finger_powerup"));
 		Run("wait 8");
 		Assert.True(Shown("EndingLabel"));
@@ -84,7 +85,7 @@ public class MenuTests : GameTest
 		Assert.True(Shown("Sentences2") && !Shown("Bubble"));
 		Run("wait 7.6");
 		Assert.Equal("fingerTap", Of<Animator>("Finger_warrior").state);
-		Run("click Warrior");
+		Run("click Finger_warrior");
 		Assert.True(Shown("Sentences3") && Shown("wizard"));
 
 		// Meanwhile the fireball has bounced off the walls and stayed on the screen.

@@ -82,13 +82,14 @@ public class PowerTests : GameTest
 	[Fact]
 	public void OwnedWarriorsShowAndAClickSpendsOneAndRunsItsSoundAndAnimation()
 	{
-		Start("Level1", "HellBoy\tint\t1", "Wizard\tint\t1", "SuperManCape\tint\t1");
+		Start("Level1", "HellBoy\tint\t2", "Wizard\tint\t1", "SuperManCape\tint\t1");
 		Assert.True(Shown("Hellboybtn") && Shown("Wizardbtn") && Shown("Supermancapebtn"));
 		Assert.False(Shown("Avatarbtn") || Shown("Rambobtn") || Shown("Ninjabtn") || Shown("Spartanbtn") || Shown("EmptySlot"));
 		var enemy = Enemy();
 		Func<string> sound = () => string.Join(",", Find("Sponge").GetComponents<AudioSource>().Where(a => a.isPlaying && a.loop).Select(a => a.clip.name));
-		Run("click Play", "click Hellboybtn", "wait 1");
-		Assert.Equal(0, PlayerPrefs.GetInt("HellBoy"));
+		Run("click Play", "click Hellboybtn", "wait 1", "click Hellboybtn");
+		Assert.Equal(1, PlayerPrefs.GetInt("HellBoy")); // the button waits its cooldown after a use
+		Assert.False(Of<UIButton>("Hellboybtn").isEnabled);
 		Assert.Equal("Hell Sponge", Of<UILabel>("WarriorText").text);
 		Assert.True(Shown("Animations5"));
 		Assert.Equal("Hellboy", sound());
@@ -108,6 +109,10 @@ public class PowerTests : GameTest
 		Run("click Supermancapebtn");
 		Assert.Equal(0, PlayerPrefs.GetInt("SuperManCape"));
 		Assert.True(Shown("SuperManCapeWarrior(Clone)"));
+
+		Restart("Level1"); // the cooldown is kept across leaving
+		Assert.False(Of<UIButton>("Hellboybtn").isEnabled);
+		Assert.InRange(Of<UI_warriorItem>("Hellboybtn").getTimeLeft(), 280, 300);
 	}
 
 	[Fact]

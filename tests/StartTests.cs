@@ -13,6 +13,7 @@ public class StartTests : GameTest
 		Run("wait 3");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.True(Shown("Startbtn") && Shown("Optionsbtn"));
+		Assert.Equal(new[] { "no active object Nothing" }, Run("show Nothing"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstTime"));
 		Assert.Equal(0.75f, PlayerPrefs.GetFloat("MusicVolume"));
 		Assert.Equal(0.75f, PlayerPrefs.GetFloat("SoundVolume"));

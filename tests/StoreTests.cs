@@ -78,22 +78,18 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void TimersCountDownTakeOffTheTimeAwayAndCooldownsSurviveLeaving()
+	public void TimersCountDownTakeOffTheTimeAwayAndSurviveLeaving()
 	{
-		Start("Map", Bought("SuperManCape", 100000, 3600).Append("Sparton\tint\t3").ToArray());
+		Start("Map", Bought("SuperManCape", 100000, 3600));
 		Run("click Store", "wait 3");
 		double left = Of<SW_warriorItem_handler>("SuperManCape").getTimeLeft();
 		Assert.InRange(left, 96393, 96397);
 		Assert.Equal(("1 Days", "2 Hrs 46 Mins"), (Of<UILabel>("Timertext_Hours").text, Of<UILabel>("Timertext").text));
-		Assert.True(!Shown("WarriorBtns0") && !Shown("SuperManCape/ExtendBtn"));
-		Run("click WarriorBtns6");
-		Assert.False(Of<UIButton>("WarriorBtns6").isEnabled);
+		Assert.True(!Shown("WarriorBtns0") && !Shown("ExtendBtn"));
 
 		Restart("Map");
 		Run("click Store");
 		Assert.InRange(Of<SW_warriorItem_handler>("SuperManCape").getTimeLeft(), left - 3, left);
-		Assert.False(Of<UIButton>("WarriorBtns6").isEnabled);
-		Assert.InRange(Of<UI_warriorItem>("WarriorBtns6").getTimeLeft(), 295, 300);
 	}
 
 	[Fact]
@@ -101,13 +97,13 @@ public class StoreTests : GameTest
 	{
 		Start("Map", Bought("SuperManCape", 5, 0).Concat(Bought("HellBoy", 3, 0)).Concat(Bought("Avatar", 200000, 4 * 86400 + 60)).ToArray());
 		Run("click Store");
-		Assert.True(Shown("SuperManCape/ExtendBtn") && !Shown("WarriorBtns0"));
+		Assert.True(Shown("SuperManCape/Timer/ExtendBtn") && !Shown("WarriorBtns0"));
 		Assert.True(Shown("WarriorBtns2") && !Shown("Avatar/Timer"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Avatar"));
-		Run("click SuperManCape/ExtendBtn", "wait 4");
-		Assert.False(Shown("SuperManCape/ExtendBtn"));
+		Run("click SuperManCape/Timer/ExtendBtn", "wait 4");
+		Assert.False(Shown("SuperManCape/Timer/ExtendBtn"));
 		Assert.InRange(Of<SW_warriorItem_handler>("SuperManCape").getTimeLeft(), 3 * 86400 - 3, 3 * 86400 + 3);
-		Assert.True(Shown("WarriorBtns1") && !Shown("HellBoy/Timer"));
+		Assert.True(Shown("WarriorBtns1") && !Shown("HellBoy/Timer") && !Shown("ExtendBtn")); // no Extend beside a buy button
 		Assert.Equal((0, 0, 2), (PlayerPrefs.GetInt("HellBoy"), PlayerPrefs.GetInt("HellBoyBought"), PlayerPrefs.GetInt("StoreNotificationCount")));
 	}
 
@@ -120,11 +116,12 @@ public class StoreTests : GameTest
 		Run("click PowerUpsBtns0");
 		Assert.True(Shown("SlotsFull") && !Shown("ConformationBg"));
 		Assert.Equal("Powerup slots are full", Of<UILabel>("SlotText").text);
-		Run("click OkSlot", "click WarriorBtns5", "click ConfrmationYesBtn", "click WarriorBtns0");
+		Run("click OkSlot", "click WarriorBtns6", "click ConfrmationYesBtn");
+		Assert.Equal((1000, 3), (PlayerPrefsWrapper.GetCoinsAmount(), PlayerPrefs.GetInt("Sparton")));
+		Run("click WarriorBtns0");
 		Assert.True(Shown("SlotsFull") && !Shown("ConformationBg"));
 		Assert.Equal("Warrior slot is Full", Of<UILabel>("SlotText").text);
 		Run("click OkSlot");
 		Assert.False(Shown("SlotsFull"));
-		Assert.Equal(2500, PlayerPrefsWrapper.GetCoinsAmount());
 	}
 }

@@ -49,6 +49,11 @@ public class TriviaTests : GameTest
 		Assert.Contains("GoogleAnalytics event: Trivia, Answer B, Answer, 1", Engine.Log);
 		Assert.False(Of<Collider>("Answer0").enabled || Of<Collider>("Answer2").enabled);
 		Assert.False(Shown("SuccessScreen"));
+		// One answer per question: the answers' colliders are off now and take no click.
+		Run("click Answer1", "click Answer2");
+		Assert.Equal(150, Coins);
+		Assert.True(Shown("Right") && !Shown("Wrong"));
+		Assert.Single(Engine.Log, l => l.StartsWith("GoogleAnalytics event: Trivia"));
 		Run("wait 1.1");
 		Assert.True(!Shown("TriviaModal") && Shown("SuccessScreen") && Shown("Levelcomplete") && Shown("FacebookLoginButton"));
 	}

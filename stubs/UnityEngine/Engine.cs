@@ -83,8 +83,13 @@ namespace UnityEngine
         public static void SetTouches(params Touch[] touches) => Input.frameTouches = touches;
         public static void SetMouse(Vector3 position, bool held) { Input.mouse = position; Input.mouseHeld = held; }
         public static void PressKey(KeyCode key) => Input.keysDown.Add(key);
-        /// <summary>A click as NGUI sends it: OnClick to the object.</summary>
-        public static void Click(GameObject go) => go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        /// <summary>A click as NGUI sends it: OnClick to the object, which a disabled collider does not take.</summary>
+        public static void Click(GameObject go)
+        {
+            Collider c = go.GetComponent<Collider>();
+            Collider2D c2 = go.GetComponent<Collider2D>();
+            if ((c == null || c.enabled) && (c2 == null || c2.enabled)) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        }
         public static IEnumerable<GameObject> Objects => objects.Where(g => g && g.activeInHierarchy).ToList();
 
         // ---- the frame ----
