@@ -60,11 +60,13 @@ public class BackGroundTimer : MonoBehaviour {
         Debug.Log("Difference time: " + Math.Abs(lastSavedHour - PresentHour) + ": " + Math.Abs(lastSavedMin - PresentMin) + ": " + Math.Abs(lastSavedSec - PresentSec));
 
 
-        // Each unit is reduced by the absolute gap in that unit alone, with no borrow between
-        // units; a gap that crosses a day boundary is not counted.
-        Sec = PlayerPrefs.GetInt("Sec_timer",0) - Math.Abs(lastSavedSec - PresentSec);
-        Min = PlayerPrefs.GetInt("Min_timer", 0) - Math.Abs(lastSavedMin - PresentMin);
-        Hours = PlayerPrefs.GetInt("Hours_timer", 0) - Math.Abs(lastSavedHour - PresentHour);
+        // The whole time since the last save, days included, is taken off the saved remainder,
+        // which is then split back into units; with no saved date nothing is taken off.
+        TimeSpan left = new TimeSpan(PlayerPrefs.GetInt("Hours_timer", 0), PlayerPrefs.GetInt("Min_timer", 0), PlayerPrefs.GetInt("Sec_timer",0))
+            - (DateTime.Now - DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("nowDate", DateTime.Now.ToBinary().ToString()))));
+        Sec = left.Seconds;
+        Min = left.Minutes;
+        Hours = (int)left.TotalHours;
         InvokeRepeating("GetDate", 1f, 1f);
 
 
@@ -77,7 +79,10 @@ public class BackGroundTimer : MonoBehaviour {
 
         // Stops the repeating call once all three units have reached zero or below.
         if(Hours<=0 & Min <= 0 && Sec <= 0)
-        CancelInvoke("GetDate");
+        {
+            CancelInvoke("GetDate");
+            return;
+        }
 
 
 
@@ -114,6 +119,7 @@ public class BackGroundTimer : MonoBehaviour {
         PlayerPrefs.SetInt("nowSec", DateTime.Now.Second);
         PlayerPrefs.SetInt("nowMin", DateTime.Now.Minute);
         PlayerPrefs.SetInt("nowHour", DateTime.Now.Hour);
+        PlayerPrefs.SetString("nowDate", DateTime.Now.ToBinary().ToString());
         
 
 

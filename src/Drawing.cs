@@ -13,10 +13,9 @@ public class Drawing
 	// Paint a circle
 	public static void Paint (Vector2 pos,Vector2 size,float hardness,Color col,Texture2D tex, bool simplify = false)
 	{
-		// The radius is taken from the larger of the two size components. The box, though, is
-		// built from half of each size, so with size (10,10) the box spans 10x10 but the falloff
-		// radius is 10.
-		float radius = Mathf.Max (size.x,size.y);
+		// Size is read as a full width, as in PaintLine: the radius is half the larger of the two
+		// size components, so with size (10,10) the box spans 10x10 and the radius is 5.
+		float radius = Mathf.Max (size.x,size.y) / 2;
 		// The box is clamped to the texture so that GetPixels and SetPixels stay within range.
 		Vector2 boundsMin = new Vector2 (Mathf.Clamp (pos.x-size.x/2,0,tex.width), Mathf.Clamp (pos.y-size.y/2,0,tex.height));
 		Vector2 boundsMax = new Vector2 (Mathf.Clamp (pos.x+size.x/2,0,tex.width), Mathf.Clamp (pos.y+size.y/2,0,tex.height));

@@ -42,13 +42,13 @@ public class Enemy : DamagableObjectsBase
         }
         _minimumvelocity = this.MinimumVelocity;
         _maximumvelocity = this.MaximumVelocity;
-        // defaultVelocity is rolled only when the rigidbody was not assigned in the inspector;
-        // otherwise it stays 0 and resetToDefaultVelocity stops the enemy.
+        // The rigidbody is looked up only when it was not assigned in the inspector; defaultVelocity
+        // is rolled either way.
         if (_rigidBody2D == null)
         {
             _rigidBody2D = GetComponent<Rigidbody2D>();
-            defaultVelocity = UnityEngine.Random.Range(_minimumvelocity, _maximumvelocity);
         }
+        defaultVelocity = UnityEngine.Random.Range(_minimumvelocity, _maximumvelocity);
     }
 
     private void Update()

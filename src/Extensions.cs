@@ -22,9 +22,9 @@ public static class Extensions {
 	    foreach( var field in fields ) {
 		    object value = field.GetValue( script );
 		    
-		    // Unassigned UnityEngine.Object references deserialize as fake-null objects, so the
-		    // boxed value may not be null and no warning is logged for them.
-		    if ( value == null ) {
+		    // Unassigned UnityEngine.Object references deserialize as fake-null objects, so those
+		    // are compared through UnityEngine.Object's own equality.
+		    if ( value == null || ( value is Object && (Object)value == null ) ) {
 			    Debug.LogWarning( string.Format( "Object '{0}' => Script '{1}' => Property '{2}' == NULL", script.name, type, field )  );
 		    }
 	    }

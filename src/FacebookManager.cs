@@ -133,6 +133,7 @@ public class FacebookManager : MonoBehaviour{
 		// Apply is needed so the pixels read are part of what EncodeToPNG reads back.
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		
 		WWWForm w = new WWWForm();
 		w.AddBinaryData("image", screenshot, imageName + ".png");
@@ -284,6 +285,7 @@ public class FacebookManager : MonoBehaviour{
 		// objects were created since.
 		if(openGraphObjects == null){
 			FB.API( string.Format("{0}/objects/{1}:{2}?limit=1000", FB.AppId, FB_APP_NS, type),  HttpMethod.GET, delegate(FBResult result){
+				bool gotObjects = false;
 				if (!string.IsNullOrEmpty (result.Error)) {
 					Debug.LogError ("Error Response:\n" + result.Error);
 				} else if (!string.IsNullOrEmpty (result.Text)) {
@@ -293,8 +295,9 @@ public class FacebookManager : MonoBehaviour{
 
 
 					// On an error, an empty reply or a missing data key, onGotObjects is never
-					// called, so a pending publish gets no callback.
+					// called; a pending publish is ended as failed below instead.
 					if(data!=null && data.ContainsKey(FB_OBJECT_DATA)){
+						gotObjects = true;
 						this.openGraphObjects = data[FB_OBJECT_DATA] as List<object>;
 						if(onGotObjects != null)
 							onGotObjects(this.openGraphObjects);
@@ -302,6 +305,12 @@ public class FacebookManager : MonoBehaviour{
 
 				} else {
 					Debug.Log ("Empty Response:\n");
+				}
+
+				if(!gotObjects && m_current_publish_callback != null){
+					m_current_publish_callback(false);
+					m_current_level_number = -1;
+					m_current_publish_callback = null;
 				}
 			}, new Dictionary<string, string>{ { "access_token", FB_APP_TOKEN } });
 

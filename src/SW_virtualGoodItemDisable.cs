@@ -11,10 +11,12 @@ public class SW_virtualGoodItemDisable : MonoBehaviour {
 	private BoxCollider collider;
 
 	private UISprite image;
+	private string filledSprite;
 
 	void Start()
 	{
 		image = GetComponent<UISprite>();
+		filledSprite = image.spriteName;
 		collider = GetComponent<BoxCollider>();
 	}
 	
@@ -28,6 +30,7 @@ public class SW_virtualGoodItemDisable : MonoBehaviour {
 		}
 		else
 		{
+			image.spriteName = filledSprite;
 			image.color = new Color(1,1,1,1);
 			goodItem.GoodBalance.gameObject.SetActive(true);
 			collider.enabled = true;

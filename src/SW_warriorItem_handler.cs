@@ -93,12 +93,15 @@ public class SW_warriorItem_handler : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// Called on purchase; it starts a full timer_left period and saves the active status.
+    /// Called on purchase; it starts a full timer_left period and saves the active status with the
+    /// time left and the purchase time, so an app closed without OnDestroy resumes from there.
     /// </summary>
     public void hideBuyButton()
     {
         timeLeft = timer_left;
         PlayerPrefs.SetInt(BuyButton_playerpref, 1); //set the status
+        PlayerPrefs.SetFloat(timeleft_playerpref, timeLeft);
+        PlayerPrefs.SetString(lastSaveTime_playerpref, (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds.ToString());
 
         buyButton.gameObject.SetActive(false);
         Timer.SetActive(true);

@@ -138,14 +138,14 @@ public class SoundManager : MonoBehaviour
                 audioSource.volume = SoundVolume;        
             }
             
-            // This overrides the volume set above, for music as well as effects, with the stored
-            // SoundVolume preference.
-            audioSource.volume = PlayerPrefs.GetFloat("SoundVolume");
+            // An effect's volume is overridden with the stored SoundVolume preference; music keeps
+            // the music volume set above.
+            if (!isMusic) audioSource.volume = PlayerPrefs.GetFloat("SoundVolume");
             
             audioSource.Play();
 
-            currentTime = 0;
-            if (isMusic) isPlaying = true;
+            // Only music moves the saved pause position, so an effect leaves paused music resumable.
+            if (isMusic) { currentTime = 0; isPlaying = true; }
         }
     }
 

@@ -381,6 +381,9 @@ public class SpongeBase : WipeObject
 		// Touches are ignored unless the sponge is enabled, may wipe, and may be dragged.
 		if (!SpongeEnabled || !CanWipe || !CanDrag)
 		{
+			// The owning finger's lift still gives the sponge up, so a later touch does not drag it.
+			if (touch.Phase == TouchPhase.Ended && touch.FingerId == fingerId)
+				fingerId = -1;
 			return;
 		}
 
@@ -409,11 +412,12 @@ public class SpongeBase : WipeObject
 				break;
 
 			case TouchPhase.Ended: // Finger was lifted from the screen
+				// Only the owning finger's lift lets go and clears ownership.
 				if (touch.FingerId == fingerId)
+				{
 					m_let_go();
-				// Any finger lift clears ownership, even from a finger that did not own the
-				// sponge.
-				fingerId = -1;
+					fingerId = -1;
+				}
 				break;
 
 			default: break;

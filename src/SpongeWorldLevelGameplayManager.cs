@@ -176,6 +176,8 @@ public class SpongeWorldLevelGameplayManager : MonoBehaviour
 
         IsGamePlaying = true;
         this.enabled = true;
+        // A continue within the last game over's 2 s delay drops its pending stop and time freeze.
+        StopAllCoroutines();
 
         m_reset_timescale();
     }
@@ -269,6 +271,9 @@ public class SpongeWorldLevelGameplayManager : MonoBehaviour
         // Set first so the IsGamePlaying change below does not refresh the pause screen.
         m_isGameOver = true;
         IsGamePlaying = false;
+        // The countdown stops with the game, so it cannot end it a second time; StartGame enables
+        // it again.
+        this.enabled = false;
 
         if (GameplayOver != null)
         {
@@ -401,7 +406,8 @@ public class SpongeWorldLevelGameplayManager : MonoBehaviour
                 niceTime = niceTime + "0" + seconds;
             }
 
-            if (timeInSeconds == 5)
+            // Only the frame that crosses into the fifth second starts the warning.
+            if (timeInSeconds == 5 && m_Timeleft + Time.deltaTime > 5)
             {
                 SoundManager.Instance.PlaySound(Enums.Sound.FiveSecClock, false);
             }

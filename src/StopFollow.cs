@@ -14,6 +14,8 @@ public class StopFollow : MonoBehaviour
     {
         GetComponent<Follow>().enabled = false;
         Invoke("RestartFollow", seconds);
+		// Removed first, so enabling again does not subscribe a second time.
+		SpongeWorldLevelGameplayManager.ContinueClicked -= Continued;
 		SpongeWorldLevelGameplayManager.ContinueClicked += Continued;
     }
 

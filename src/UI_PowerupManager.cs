@@ -34,7 +34,7 @@ public class UI_PowerupManager : MonoBehaviour {
 
 		SpongeWorldLevelGameplayManager.getInstance ().GameplayOver += HideActiveText;
 
-		// Remove button event listeners once gameplay is over
+		// Remove button event listeners each time gameplay is over
 		SpongeWorldLevelGameplayManager.getInstance ().GameplayOver += RemoveButtonEventListeners;
 		// After a continue, clicks are re-enabled; this relies on RemoveButtonEventListeners
 		// having run first, otherwise each handler is added a second time.
@@ -61,9 +61,6 @@ public class UI_PowerupManager : MonoBehaviour {
 
 	void RemoveButtonEventListeners()
 	{
-		// Unsubscribes itself, so the removal runs only on the first GameplayOver after Start.
-		SpongeWorldLevelGameplayManager.getInstance ().GameplayOver -= RemoveButtonEventListeners;
-
 		UIEventListener.Get (shieldbutton.gameObject).onClick -= shieldbtnclicked;
 		UIEventListener.Get (wiperairstrike.gameObject).onClick -= wiperairstrikebtnclicked;
 		UIEventListener.Get (clonebutton.gameObject).onClick -= clonebtnclicked;

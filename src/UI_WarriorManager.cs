@@ -90,4 +90,11 @@ public class UI_WarriorManager : MonoBehaviour {
 
     private void HideActiveText() {
     }
+
+    private void OnDestroy() {
+        SpongeSpecialPowers.SpecialPowerEnded -= HideActiveText;
+        if (SpongeWorldLevelGameplayManager.getInstance() != null) {
+            SpongeWorldLevelGameplayManager.getInstance().GameplayOver -= HideActiveText;
+        }
+    }
 }

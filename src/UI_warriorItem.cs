@@ -65,6 +65,8 @@ public class UI_warriorItem : MonoBehaviour {
     private void Buttonclicked(GameObject go) {
         timeLeft = timer_left;
         PlayerPrefs.SetInt(BuyButton_playerpref_warrior, 1);
+        PlayerPrefs.SetFloat(timeleft_playerpref_warrior, timeLeft);
+        PlayerPrefs.SetString(lastSaveTime_playerpref_warrior, (System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds.ToString());
         hideWarrior();
         InvokeRepeating("startTimer", 0.0f, 1.0f);
     }
@@ -80,13 +82,13 @@ public class UI_warriorItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called once a second by InvokeRepeating; it keeps running and decrementing after reaching
-    /// zero.
+    /// Called once a second by InvokeRepeating; at zero warriorReady stops it and saves the button
+    /// as ready.
     /// </summary>
     private void startTimer() {
         timeLeft -= 1;
         if (timeLeft <= 0) {
-            ShowWarrior();
+            warriorReady();
         }
     }
 

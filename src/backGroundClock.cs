@@ -45,15 +45,14 @@ public class backGroundClock : MonoBehaviour {
         Debug.Log("Difference min: " + (difference.Minutes));
         Debug.Log("Difference Hours: " + (difference.Hours));
 
-        // Days in the difference are dropped; only hours, minutes and seconds are turned into
-        // seconds, e.g. 1h 2m 3s gives 3723.
-        extratime_sec = (difference.Seconds) + (difference.Minutes * 60) + (difference.Hours * 60 * 60);
+        // The whole difference, days included, in seconds, e.g. 1h 2m 3s gives 3723.
+        extratime_sec = (int)difference.TotalSeconds;
 
 
         // The result can be negative when more time has passed than was left.
         secs = PlayerPrefs.GetInt("saveSec", Limit_timer_sec)-extratime_sec;
 
-        timertext.text = ((secs / 60) / 60) + ": " + (secs / 60) + ": " + secs;
+        timertext.text = ((secs / 60) / 60) + ": " + (secs / 60 % 60) + ": " + secs % 60;
 
     }
 
@@ -61,9 +60,9 @@ public class backGroundClock : MonoBehaviour {
     {
         secs--;
 
-        // Ends the timer only on an exact hit of zero; a value already below zero is clamped
-        // instead.
-        if (secs == 0)
+        // Ends the timer once it reaches zero, also when more time had passed than was left; the
+        // value below zero is then clamped.
+        if (secs <= 0)
         {
             timerEnd = true;
             CancelInvoke("Timer");
@@ -74,7 +73,7 @@ public class backGroundClock : MonoBehaviour {
         {
             secs = 0;
         }
-        timertext.text = ((secs / 60) / 60) + ": " + (secs / 60) + ": " + secs;
+        timertext.text = ((secs / 60) / 60) + ": " + (secs / 60 % 60) + ": " + secs % 60;
 
     }
 

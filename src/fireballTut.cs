@@ -15,20 +15,20 @@ public class fireballTut : MonoBehaviour {
 	[SerializeField] private Vector2 _direction = new Vector2(0,0);
 
 	/// <summary>
-	/// Copies the limits once so the random default uses the inspector values.
+	/// Copies the limits once so the random default uses the inspector values. The default speed
+	/// is rolled once here, so later enables reuse it.
 	/// </summary>
 	private void Awake() {
 		_minimumvelocity = MinimumVelocity;
 		_maximumvelocity = MaximumVelocity;
+		defaultVelocity = UnityEngine.Random.Range(_minimumvelocity, _maximumvelocity);
 	}
 
 	private void OnEnable() {
-		// The default speed is only rolled the first time this component is enabled, so later
-		// enables reuse it.
+		// The rigidbody is looked up the first time this component is enabled, unless it was
+		// assigned in the inspector.
 		if (_rigidBody2D == null) {
 			_rigidBody2D = GetComponent<Rigidbody2D>();
-
-			defaultVelocity = UnityEngine.Random.Range(_minimumvelocity, _maximumvelocity);
 		}
 		
 		resetToDefaultVelocity();
@@ -45,7 +45,6 @@ public class fireballTut : MonoBehaviour {
 	
 	public void setVelocity(float velocity) {
 		_velocity = Mathf.Clamp(velocity, MinimumVelocity, MaximumVelocity);
-		_velocity = velocity;
 		updateRigidBody();
 	}
 

@@ -114,4 +114,21 @@ public class HazardTests : GameTest
 		Assert.Equal(Normal, State);
 		Assert.False(Shown("FailScreen"));
 	}
+
+	[Fact]
+	public void AFingerLiftedFromTheFrozenSpongeLetsItGo()
+	{
+		Start("Level1");
+		Run("click Play");
+		Touch finger(TouchPhase phase) => new Touch { fingerId = 0, position = new Vector2(640, 360), phase = phase };
+		Engine.SetTouches(finger(TouchPhase.Began));
+		Engine.Frame();
+		Run("call Sponge GetHitBy_IcePick");
+		Engine.SetTouches(finger(TouchPhase.Ended));
+		Engine.Frame();
+		Engine.SetTouches();
+		Run("wait 3.2", "drag 100 100 300 100"); // normal again, the same finger away from the sponge
+		Assert.Equal(Normal, State);
+		Assert.True(Vector3.Distance(Find("Sponge").transform.position, Vector3.zero) < 0.5f);
+	}
 }

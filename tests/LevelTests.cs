@@ -47,7 +47,13 @@ public class LevelTests : GameTest
 		Assert.Equal("Time: 1:00", TimeLeft);
 		Run("click Play", "wait 1");
 		Assert.Equal("Time: 0:59", TimeLeft);
-		Run("wait 59");
+		Run("wait 54.2");
+		var warning = Of<AudioSource>("SoundManager/FiveSecClock");
+		Assert.True(warning.isPlaying);
+		warning.Stop();
+		Run("wait 0.3"); // the warning starts once, not on each frame of its second
+		Assert.False(warning.isPlaying);
+		Run("wait 4.5");
 		Assert.Equal("Time: 0:00", TimeLeft);
 		Assert.False(Shown("FailScreen"));
 		Run("wait 1");
@@ -68,6 +74,8 @@ public class LevelTests : GameTest
 		Assert.False(manager);
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal("Time: 1:00", TimeLeft);
+		Run("click Play", "wait 59.2", "call Sponge GetHitBy_Bullet", "wait 3"); // lost just before the time-out: one game over
+		Assert.True(Shown("LevelLoose") && !Shown("UISWNotification/Timeout"));
 	}
 
 	[Fact]
@@ -85,7 +93,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ContinueFor500CoinsOrAVideoRevivesTheSponge()
 	{
-		Start("Level1", "sponge.CoinsAmount\tint\t600");
+		Start("Level1", "sponge.CoinsAmount\tint\t600", "ExtraTime\tint\t3");
 		Run("click Play", "call Sponge GetHitBy_Bullet", "wait 3");
 		Assert.True(Shown("FailScreen") && Shown("LevelLoose") && !Shown("Play")); // Play went once clicked
 		Assert.Equal(Enums.ObjectState.Oh, State);
@@ -104,6 +112,11 @@ public class LevelTests : GameTest
 		Assert.Equal(100, PlayerPrefs.GetInt("sponge.CoinsAmount"));
 		Assert.Equal(Enums.ObjectState.Normal, State);
 		Assert.True(Of<SpongeWorldLevelGameplayManager>("GameplayManager").IsGamePlaying);
+		Assert.Equal(1, Time.timeScale);
+		Run("click addtimebutton"); // after two continues a tap spends one
+		Assert.Equal(2, PlayerPrefs.GetInt("ExtraTime"));
+		Run("call Sponge GetHitBy_Bullet", "wait 1.2", "click Video", "wait 1"); // a continue within the game over's 2 s
+		Assert.True(Of<SpongeWorldLevelGameplayManager>("GameplayManager").IsGamePlaying && !Shown("PauseContainer"));
 		Assert.Equal(1, Time.timeScale);
 	}
 

@@ -76,16 +76,16 @@ public class MapTests : GameTest
 		Assert.False(Shown("RateContainer"));
 	}
 
+	static string Saved(string key, TimeSpan ago) => key + "\tstring\t" + (DateTime.Now - ago).ToBinary();
+
 	[Fact]
 	public void BackgroundCountdownsTickAndResumeAfterARestart()
 	{
-		DateTime now = DateTime.Now;
-		Start("Map", "nowSec\tint\t" + now.Second, "nowMin\tint\t" + now.Minute, "nowHour\tint\t" + now.Hour,
-			"Sec_timer\tint\t30", "Min_timer\tint\t5", "Hours_timer\tint\t1");
+		Start("Map", Saved("nowDate", TimeSpan.Zero), "Sec_timer\tint\t30", "Min_timer\tint\t5", "Hours_timer\tint\t1");
 		var timer = Of<BackGroundTimer>("BackGroundTimer");
 		int sec = timer.Sec;
 		Assert.InRange(sec, 29, 30);
-		Assert.Equal("0: 1: 60", Of<UILabel>("timertext").text);
+		Assert.Equal("0: 1: 0", Of<UILabel>("timertext").text);
 		Run("wait 3");
 		Assert.Equal(sec - 3, timer.Sec);
 		Assert.Equal("0: 0: 57", Of<UILabel>("timertext").text);
@@ -97,5 +97,21 @@ public class MapTests : GameTest
 		Assert.Contains(Of<UILabel>("timertext").text, new[] { "0: 0: 57", "0: 0: 56" });
 		Run("wait 2");
 		Assert.Contains(Of<UILabel>("timertext").text, new[] { "0: 0: 55", "0: 0: 54" });
+
+		// Hours, minutes and seconds shown apart; a countdown that reaches zero stays there.
+		Start("Map", Saved("nowDate", TimeSpan.Zero), "Sec_timer\tint\t2", Saved("sysString", TimeSpan.Zero), "saveSec\tint\t3725");
+		Assert.Equal("1: 2: 5", Of<UILabel>("timertext").text);
+		Run("wait 3");
+		Assert.Equal((0, 0, 0), (Of<BackGroundTimer>("BackGroundTimer").Hours, Of<BackGroundTimer>("BackGroundTimer").Min, Of<BackGroundTimer>("BackGroundTimer").Sec));
+
+		// A day and more away is taken off whole, and a clock with less left than that ends.
+		Start("Map", Saved("nowDate", new TimeSpan(1, 1, 5, 0)), "Sec_timer\tint\t30", "Min_timer\tint\t10", "Hours_timer\tint\t30",
+			Saved("sysString", new TimeSpan(1, 0, 0, 10)), "saveSec\tint\t30");
+		timer = Of<BackGroundTimer>("BackGroundTimer");
+		Assert.Equal((5, 5), (timer.Hours, timer.Min));
+		Assert.InRange(timer.Sec, 29, 30);
+		Run("wait 1.1");
+		Assert.True(Of<backGroundClock>("backGroundClock").timerEnd);
+		Assert.Equal("0: 0: 0", Of<UILabel>("timertext").text);
 	}
 }

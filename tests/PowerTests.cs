@@ -110,9 +110,17 @@ public class PowerTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("SuperManCape"));
 		Assert.True(Shown("SuperManCapeWarrior(Clone)"));
 
-		Restart("Level1"); // the cooldown is kept across leaving
+		Start("Level1", PlayerPrefs.Lines.ToArray()); // the app killed, with no OnDestroy: the cooldown is kept
+		Assert.False(Of<UIButton>("Hellboybtn").isEnabled);
+		Restart("Level1"); // and across leaving
 		Assert.False(Of<UIButton>("Hellboybtn").isEnabled);
 		Assert.InRange(Of<UI_warriorItem>("Hellboybtn").getTimeLeft(), 280, 300);
+
+		// A cooldown run out stops; the next click starts one full cooldown.
+		Start("Level1", "Avatar\tint\t2", "AvatarCooldown\tint\t1", "AvatarCooldownLeft\tfloat\t2",
+			"AvatarCooldownSaveTime\tstring\t" + (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
+		Run("click Play", "wait 3", "click Avatarbtn", "wait 10");
+		Assert.InRange(Of<UI_warriorItem>("Avatarbtn").getTimeLeft(), 289, 291);
 	}
 
 	[Fact]

@@ -61,6 +61,10 @@ public class StoreTests : GameTest
 		Run("click Close");
 		Assert.False(Shown("StorePanel"));
 		Assert.Equal("shieldImage", Of<Image>("powerupsSlotImages0").sprite.name);
+
+		Start("Map", PlayerPrefs.Lines.ToArray()); // the app killed, with no OnDestroy: the warrior stays bought
+		Run("click Store");
+		Assert.True(!Shown("WarriorBtns0") && Shown("SuperManCape/Timer"));
 	}
 
 	[Fact]
