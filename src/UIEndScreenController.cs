@@ -49,5 +49,4 @@ public class UIEndScreenController : MonoBehaviour
 			SWUI_LevelUIManager.OnLevelLost();
 		}
 	}
-
 }

@@ -101,8 +101,9 @@ public class MapTests : GameTest
 		// Hours, minutes and seconds shown apart; a countdown that reaches zero stays there.
 		Start("Map", Saved("nowDate", TimeSpan.Zero), "Sec_timer\tint\t2", Saved("sysString", TimeSpan.Zero), "saveSec\tint\t3725");
 		Assert.Equal("1: 2: 5", Of<UILabel>("timertext").text);
+		timer = Of<BackGroundTimer>("BackGroundTimer");
 		Run("wait 3");
-		Assert.Equal((0, 0, 0), (Of<BackGroundTimer>("BackGroundTimer").Hours, Of<BackGroundTimer>("BackGroundTimer").Min, Of<BackGroundTimer>("BackGroundTimer").Sec));
+		Assert.Equal((0, 0, 0), (timer.Hours, timer.Min, timer.Sec));
 
 		// A day and more away is taken off whole, and a clock with less left than that ends.
 		Start("Map", Saved("nowDate", new TimeSpan(1, 1, 5, 0)), "Sec_timer\tint\t30", "Min_timer\tint\t10", "Hours_timer\tint\t30",
